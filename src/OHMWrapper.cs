@@ -9,7 +9,7 @@ namespace OHMLib
     public class OHMWrapper
     {
 
-        private OpenHardwareMonitor.Hardware.Computer computer;
+        private Computer computer;
         private UpdateVisitor updateVisitor;
 
         public int GetCpuTemperature()
@@ -76,7 +76,7 @@ namespace OHMLib
 
             // FileMode.Create overwrites any earlier report.
             FileStream fileHandle = new FileStream(rptPath, FileMode.Create);
-            byte[] writeBuffer = System.Text.Encoding.Default.GetBytes(sData);
+            byte[] writeBuffer = Encoding.Default.GetBytes(sData);
             fileHandle.Write(writeBuffer, 0, writeBuffer.Length);
             fileHandle.Flush();
             fileHandle.Close();
@@ -89,7 +89,7 @@ namespace OHMLib
         /// </summary>
         public int InitOHMLib()
         {
-            computer = new OpenHardwareMonitor.Hardware.Computer();
+            computer = new Computer();
             updateVisitor = new UpdateVisitor();
 
             computer.MainboardEnabled = true;
