@@ -14,23 +14,21 @@ namespace OHMLib
 
         public int GetCpuTemperature()
         {
-            int cupTemp  = 0;
             // Every getter runs the update pass first so values are current, not from the previous
             // call.
             computer.Accept(updateVisitor);
-            cupTemp = computer.GetDeviceSensorValue(HardwareType.CPU,SensorType.Temperature,20,70);
+            int cpuTemp = computer.GetDeviceSensorValue(HardwareType.CPU,SensorType.Temperature,20,70);
             // A result under 20 means nothing was found in the 20..70 range, so the wider 0..200
             // range is tried. For example, a reading of 15 is then accepted.
-            if (cupTemp<20)
-                cupTemp = computer.GetDeviceSensorValue(HardwareType.CPU, SensorType.Temperature, 0, 200);
-            return cupTemp;
+            if (cpuTemp<20)
+                cpuTemp = computer.GetDeviceSensorValue(HardwareType.CPU, SensorType.Temperature, 0, 200);
+            return cpuTemp;
         }
 
         public int GetMbdTemperature()
         {
-            int motherBoardTemp = 0;
             computer.Accept(updateVisitor);
-            motherBoardTemp = computer.GetDeviceSensorValue(HardwareType.Mainboard, SensorType.Temperature, 20, 70);
+            int motherBoardTemp = computer.GetDeviceSensorValue(HardwareType.Mainboard, SensorType.Temperature, 20, 70);
             if (motherBoardTemp < 20)
                 motherBoardTemp = computer.GetDeviceSensorValue(HardwareType.Mainboard, SensorType.Temperature, 0, 200);
             return motherBoardTemp;
@@ -38,20 +36,19 @@ namespace OHMLib
 
         public int GetGpuTemperature()
         {
-            int GpuTemp = 0;
             computer.Accept(updateVisitor);
-            GpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuNvidia, SensorType.Temperature, 20, 70);
-            if (GpuTemp < 20)
-                GpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuNvidia, SensorType.Temperature, 0, 200);
+            int gpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuNvidia, SensorType.Temperature, 20, 70);
+            if (gpuTemp < 20)
+                gpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuNvidia, SensorType.Temperature, 0, 200);
             // Any positive Nvidia reading wins; AMD cards are queried only when the Nvidia lookups
             // produce 0 or less.
-            if (GpuTemp > 0)
-                return GpuTemp;
+            if (gpuTemp > 0)
+                return gpuTemp;
 
-            GpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuAti, SensorType.Temperature, 20, 70);
-            if (GpuTemp < 20)
-                GpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuAti, SensorType.Temperature, 0, 200);
-            return GpuTemp;
+            gpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuAti, SensorType.Temperature, 20, 70);
+            if (gpuTemp < 20)
+                gpuTemp = computer.GetDeviceSensorValue(HardwareType.GpuAti, SensorType.Temperature, 0, 200);
+            return gpuTemp;
         }
 
         //we  only want to get a fan speed value here so a min and max of 20...6000 will be used in that the gethardware 
@@ -64,10 +61,9 @@ namespace OHMLib
         
         public void GetReport()
         {
-            string sData=null;
             string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             string rptPath = folderPath+"\\LanriTro\\aschom.txt";
-            sData = computer.GetReport();
+            string sData = computer.GetReport();
       
             // The report is written only when the folder already exists; otherwise the call
             // returns without creating it or writing anything.
